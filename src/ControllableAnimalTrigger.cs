@@ -1,0 +1,25 @@
+using UnityEngine;
+using Jaldevo;
+
+/// <summary>
+/// Fails the level when this object's trigger touches anything tagged "Collideable" or "deadzone";
+/// other tags are ignored.
+/// </summary>
+public class ControllableAnimalTrigger : MonoBehaviour
+{
+    public ControllableAnimalTrigger () { }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        string tag = other.gameObject.tag;
+        switch (tag)
+        {
+            case "Collideable":
+                GameManager.instance.LevelFailed();
+                break;
+            case "deadzone":
+                GameManager.instance.LevelFailed();
+                break;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using Jaldevo;
+/// <summary>
+/// Fails the level when the player, the lifter or a cage enters this trigger; tag matching is
+/// case-sensitive.
+/// </summary>
+public class DeadZone : MonoBehaviour
+{
+	public DeadZone () { }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        string tag = other.gameObject.tag;
+        switch (tag)
+        {
+            case "Player":
+                GameManager.instance.LevelFailed();
+                break;
+            case "Lifter":
+                GameManager.instance.LevelFailed();
+                break;
+            case "cage":
+                GameManager.instance.LevelFailed();
+                break;
+        }
+    }
+}

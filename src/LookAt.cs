@@ -1,0 +1,19 @@
+using UnityEngine;
+using Jaldevo;
+public class LookAt : MonoBehaviour
+{
+	public LookAt () { }
+
+    public Transform target;
+
+    void Start()
+    {
+
+    }
+    void Update()
+    {
+        // Turns this object toward the target every frame.
+        transform.LookAt(target);
+    }
+    
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+public class Testing : MonoBehaviour
+{
+	public Testing () { }
+
+	// Update is called once per frame
+	void Update ()
+    {
+	    // Pressing R reloads the current scene.
+	    if(Input.GetKeyDown(KeyCode.R))
+        {
+            Application.LoadLevel(Application.loadedLevel);
+        }
+	}
+}
