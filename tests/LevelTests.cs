@@ -91,4 +91,85 @@ public class LevelTests
         game = Play.Level("Level2");
         Assert.Equal((0, 5, 2), (game.getLevelBears(), game.getLevelCollisions(), game.getLevelCages()));
     }
+
+    [Fact]
+    public void J4_PauseResumeRestartMenuNext()
+    {
+        GameManager game = Play.Level("Level3");
+        Assert.Contains("Unity ad shown", Play.Printed(game.PasueButtonClick));
+        Assert.True(game.pasuePanel.activeSelf);
+        Assert.Equal((0f, 0.00001f), (AudioListener.volume, Time.timeScale));
+        game.Resume();
+        Assert.False(game.pasuePanel.activeSelf);
+        Assert.Equal((1f, 1f), (AudioListener.volume, Time.timeScale));
+
+        Time.timeScale = 0;
+        game.Restart();
+        Assert.True(game.loading.activeSelf);
+        Assert.Equal((4, 1f), (Application.loadedLevel, Time.timeScale));
+        Program.Level();
+        game = GameManager.instance;
+        Time.timeScale = 0;
+        game.Menu();
+        Assert.True(game.loading.activeSelf);
+        Assert.Equal(("MainMenu", 1f), (Application.loadedLevelName, Time.timeScale));
+
+        game = Play.Level("Level3");
+        Time.timeScale = 0;
+        game.NextButtonClick();
+        Assert.Equal(("Level4", 1f), (Application.loadedLevelName, Time.timeScale));
+    }
+
+    [Fact]
+    public void J5_LevelCompleteAndUnlock()
+    {
+        GameManager game = Play.Level("Level0");
+        PlayerPrefs.SetInt("UnlockedLevel", 1);
+        Assert.Contains("interstitial", Play.Printed(game.LevelComplete));
+        Assert.True(game.levelCompleteDialog.activeSelf);
+        Assert.Equal((0f, 0f, 2), (Time.timeScale, AudioListener.volume, PlayerPrefs.GetInt("UnlockedLevel")));
+
+        game = Play.Level("Level0");
+        Assert.Contains("interstitial", Play.Printed(game.LevelFailed));
+        Assert.True(game.levelFialedDialog.activeSelf);
+        Assert.Equal((0f, 0f), (Time.timeScale, AudioListener.volume));
+
+        game = Play.Level("Level0");
+        game.StartCoroutine(game.CRLevelComplete());
+        Assert.True(game.getLevelCam().GetChild(0).GetComponent<Camera>().enabled);
+        Assert.True(game.getLevelCam().GetComponent<Animator>().enabled);
+        Assert.False(game.player.GetComponent<RCCCarControllerV2>().canControl);
+        Assert.Equal(RigidbodyConstraints.FreezeAll, game.player.GetComponent<Rigidbody>().constraints);
+
+        game.StartCoroutine(game.wait());
+        Assert.Equal(0.3f, Time.timeScale);
+        Host.Run(9.5f, 0.5f);
+        Assert.False(game.levelCompleteDialog.activeSelf);
+        Host.Frame(0.5f);
+        Assert.True(game.levelCompleteDialog.activeSelf);
+        Assert.Equal(150, PlayerPrefs.GetInt("TotalEarning"));
+
+        // Build index 2 has no car to take control from.
+        game = Play.Level("Level1");
+        game.StartCoroutine(game.CRLevelComplete());
+        Assert.True(game.getLevelCam().GetChild(0).GetComponent<Camera>().enabled);
+        Assert.True(game.player.GetComponent<RCCCarControllerV2>().canControl);
+
+        game = Play.Level("Level0");
+        game.getLevelCam().gameObject.AddComponent<LevelCompleteAfterAnimation>().LevelComplete();
+        Assert.True(game.levelCompleteDialog.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(0, 1, 2)]
+    [InlineData(0, 3, 3)]
+    [InlineData(10, 11, 11)]
+    public void LevelComplete_UnlocksOnlyTheNewestLevelBelowTen(int level, int unlocked, int expected)
+    {
+        GameManager game = Play.Level("Level0");
+        LevelSelcectionScript.selectedLevelNumber = level;
+        PlayerPrefs.SetInt("UnlockedLevel", unlocked);
+        game.LevelComplete();
+        Assert.Equal(expected, PlayerPrefs.GetInt("UnlockedLevel"));
+    }
 }
