@@ -25,7 +25,6 @@ public static class Program
 
         Level();
         Host.Frame(0.02f);
-        Host.Frame(0.02f);
         GameManager game = GameManager.instance;
         Text collisions = Object.FindObjectOfType<CollisionDetector>().collisionText;
         Console.WriteLine("Collisions " + collisions.text);

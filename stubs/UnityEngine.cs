@@ -445,9 +445,11 @@ namespace UnityEngine
             frameCount++;
             Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
-            foreach (MonoBehaviour script in Scripts())
+            // Scripts that a Start turns on start in the same frame.
+            List<MonoBehaviour> fresh;
+            while ((fresh = Scripts().Where(s => !s.started && s.isActiveAndEnabled).ToList()).Count > 0)
             {
-                if (!script.started && script.isActiveAndEnabled)
+                foreach (MonoBehaviour script in fresh)
                 {
                     script.started = true;
                     script.Call("Start");
