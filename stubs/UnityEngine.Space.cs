@@ -93,14 +93,6 @@ namespace UnityEngine
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
         }
-        public static Vector3 operator *(float d, Vector3 a)
-        {
-            return a * d;
-        }
-        public override string ToString()
-        {
-            return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
-        }
     }
 
     public struct Vector2
