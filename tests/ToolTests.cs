@@ -73,20 +73,19 @@ public class ToolTests
     [Fact]
     public void J20_Ocean()
     {
-        Host.Launch(Program.Scenes);
-        Program.Make("Ocean").AddComponent<TritonUnity>();
-        GameObject view = Program.Make("OceanCamera");
-        view.AddComponent<Camera>();
-        view.AddComponent<TritonRenderer>();
-        Program.Activate();
-        Assert.Contains("Ocean drawn", Play.Printed(() => Host.Frame(0.1f)));
-
-        Host.Launch(Program.Scenes);
-        view = Program.Make("OceanCamera");
-        view.AddComponent<Camera>();
-        view.AddComponent<TritonRenderer>();
-        Program.Activate();
-        Assert.DoesNotContain("Ocean drawn", Play.Printed(() => Host.Frame(0.1f)));
+        string PostRender(bool withOcean)
+        {
+            Host.Launch(Program.Scenes);
+            if (withOcean)
+                Program.Make("Ocean").AddComponent<TritonUnity>();
+            GameObject view = Program.Make("OceanCamera");
+            view.AddComponent<Camera>();
+            view.AddComponent<TritonRenderer>();
+            Program.Activate();
+            return Play.Printed(() => Host.Frame(0.1f));
+        }
+        Assert.Contains("Ocean drawn", PostRender(true));
+        Assert.DoesNotContain("Ocean drawn", PostRender(false));
     }
 
     [Fact]
