@@ -122,7 +122,7 @@ namespace UnityEngine
         // The first enabled camera tagged "MainCamera".
         public static Camera main
         {
-            get { return GameObject.all.Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
+            get { return GameObject.ActiveComponents<Camera>().FirstOrDefault(c => c.gameObject.tag == "MainCamera" && c.enabled); }
         }
         // An orthographic view 10 units high on a 1920 x 1080 screen: the ray leaves from the point
         // under the pixel and runs along the camera's forward axis.
@@ -141,7 +141,7 @@ namespace UnityEngine
         {
             hitInfo = default(RaycastHit);
             float nearest = float.MaxValue;
-            foreach (Collider box in GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()))
+            foreach (Collider box in GameObject.ActiveComponents<Collider>())
             {
                 float? distance = box.enabled ? Cross(ray, box.transform.position, box.size) : null;
                 if (distance < nearest)

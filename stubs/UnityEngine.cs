@@ -21,7 +21,7 @@ namespace UnityEngine
         }
         public static Object FindObjectOfType(Type type)
         {
-            return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+            return GameObject.ActiveComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
         }
 
         // A destroyed object equals null, as in the engine.
@@ -89,6 +89,11 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             return all.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+        }
+        // The components of type T on active objects, in the order the objects were made.
+        internal static IEnumerable<T> ActiveComponents<T>()
+        {
+            return all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>());
         }
         // Messages reach every script on an active object, enabled or not, as in the engine.
         public void SendMessage(string methodName, object value)
@@ -472,7 +477,7 @@ namespace UnityEngine
         }
         static List<MonoBehaviour> Scripts()
         {
-            return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            return GameObject.ActiveComponents<MonoBehaviour>().ToList();
         }
         static void Send(string message)
         {
