@@ -76,6 +76,7 @@ public class AnimalTrigger : MonoBehaviour {
     void DisableBearAt(int index)
     {
         Transform arrow = bears[index].transform.FindChild("Arrow");
+        arrow.GetChild(0).gameObject.SetActive(false);
         bears[index].GetComponent<Animator>().SetBool("canMove",false);
         bears[index].GetComponent<CharacterController>().enabled = false;
         bears[index].GetComponent<GUIFirstDirect>().enabled = false;

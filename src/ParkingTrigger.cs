@@ -3,7 +3,8 @@ using Jaldevo;
 
 /// <summary>
 /// Counts through the static CheckParking.parkingTriggerCount, shared by every parking trigger:
-/// each truck or cage contact adds one on enter and removes one on exit.
+/// each truck or cage contact adds one on enter and removes one on exit; a trigger that landed a
+/// cage counts no further cages either way.
 /// </summary>
 public class ParkingTrigger : MonoBehaviour
 {
@@ -55,7 +56,7 @@ public class ParkingTrigger : MonoBehaviour
     void OnTriggerExit(Collider other)
     {
         string otherTag = other.gameObject.tag;
-        if (otherTag == "TruckBody" || otherTag == "cageparkingBase")
+        if ((otherTag == "cageparkingBase" && !isCageLanded) || otherTag == "TruckBody")
             CheckParking.parkingTriggerCount--;
     }
     public bool getIsTruckParked()

@@ -186,6 +186,7 @@ namespace UnityEngine
             public IEnumerator body;
             public float wait;
             public int frame;
+            public bool realtime;
         }
         readonly List<Routine> routines = new List<Routine>();
         bool awoken;
@@ -254,16 +255,18 @@ namespace UnityEngine
                 return;
             }
             r.frame = Host.frameCount;
-            r.wait = r.body.Current is WaitForSeconds w ? w.seconds : 0;
+            r.wait = r.body.Current is WaitForSeconds w ? w.seconds : r.body.Current is WaitForSecondsRealtime rw ? rw.seconds : 0;
+            r.realtime = r.body.Current is WaitForSecondsRealtime;
         }
-        // null, WaitForFixedUpdate: the next frame; WaitForSeconds: once that much scaled time has passed.
+        // null, WaitForFixedUpdate: the next frame; WaitForSeconds: once that much scaled time has passed
+        // (WaitForSecondsRealtime: unscaled).
         internal void RunCoroutines()
         {
             foreach (Routine r in routines.ToList())
             {
                 if (r.frame == Host.frameCount || !routines.Contains(r))
                     continue;
-                r.wait -= Time.deltaTime;
+                r.wait -= r.realtime ? Time.unscaledDeltaTime : Time.deltaTime;
                 if (r.wait <= 0.0001f)
                     Step(r);
             }
@@ -274,6 +277,15 @@ namespace UnityEngine
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds)
+        {
+            this.seconds = seconds;
+        }
+    }
+
+    public class WaitForSecondsRealtime
+    {
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float seconds)
         {
             this.seconds = seconds;
         }
@@ -431,7 +443,7 @@ namespace UnityEngine
     {
         internal static int frameCount;
 
-        // A fresh start: the scene list, no objects, prefs or held keys, time and volume at 1.
+        // A fresh start: the scene list, no objects, prefs or held keys, time and volume at 1, an ad ready.
         public static void Launch(string[] scenes)
         {
             Application.scenes = scenes;
@@ -441,6 +453,7 @@ namespace UnityEngine
             Input.Clear(true);
             Time.timeScale = 1;
             AudioListener.volume = 1;
+            Advertisements.Advertisement.ready = true;
         }
 
         // One frame: Start, FixedUpdate, Update, coroutines, LateUpdate, OnPostRender on cameras.

@@ -136,7 +136,12 @@ public class DrivingTests
         Assert.False(Ended(game));
         Host.Frame(0.02f);
         Assert.Equal(0, arrow.transform.eulerAngles.y, 3);
-        Send(second, "OnTriggerEnter", secondCage, 1, 2, 3, 4);
+        // The trigger that landed the first cage counts the second neither in nor out.
+        Send(first, "OnTriggerEnter", secondCage, 4);
+        Send(first, "OnTriggerExit", secondCage, 4);
+        Send(second, "OnTriggerEnter", secondCage, 1, 2, 3);
+        Assert.False(Ended(game));
+        Send(second, "OnTriggerEnter", secondCage, 4);
         Assert.True(Ended(game));
     }
 

@@ -1,6 +1,7 @@
 using System.Linq;
 using Jaldevo;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
@@ -102,6 +103,17 @@ public class LevelTests
         game.Resume();
         Assert.False(game.pasuePanel.activeSelf);
         Assert.Equal((1f, 1f), (AudioListener.volume, Time.timeScale));
+        // An ad not ready at the pause shows once it is, while still paused, and never after Resume.
+        Advertisement.ready = false;
+        game.PasueButtonClick();
+        Advertisement.ready = true;
+        Assert.Contains("Unity ad shown", Play.Printed(() => Host.Run(1, 0.5f)));
+        game.Resume();
+        Advertisement.ready = false;
+        game.PasueButtonClick();
+        game.Resume();
+        Advertisement.ready = true;
+        Assert.DoesNotContain("Unity ad shown", Play.Printed(() => Host.Run(1, 0.5f)));
 
         Time.timeScale = 0;
         game.Restart();

@@ -44,6 +44,7 @@ namespace Jaldevo
 
         float myTime;
         bool levelcomplete;
+        IEnumerator adWait;
         void Awake()
         {
             levelcomplete = false;
@@ -239,7 +240,7 @@ namespace Jaldevo
         }
         public void PasueButtonClick()
         {
-            StartCoroutine(ShowUnityAdWhenReady());
+            StartCoroutine(adWait = ShowUnityAdWhenReady());
             AudioListener.volume = 0;
             pasuePanel.SetActive(true);
             Time.timeScale = 0.00001f;
@@ -248,7 +249,7 @@ namespace Jaldevo
         {
             while (!Advertisement.IsReady())
             {
-                yield return new WaitForSeconds(0.5f);
+                yield return new WaitForSecondsRealtime(0.5f);
             }
             Advertisement.Show();
         }
@@ -260,6 +261,7 @@ namespace Jaldevo
         }
         public void Resume()
         {
+            StopCoroutine(adWait);
             Time.timeScale = 1;
             AudioListener.volume = 1;
             pasuePanel.SetActive(false);
