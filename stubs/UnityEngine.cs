@@ -186,7 +186,6 @@ namespace UnityEngine
             public IEnumerator body;
             public float wait;
             public int frame;
-            public bool realtime;
         }
         readonly List<Routine> routines = new List<Routine>();
         bool awoken;
@@ -255,8 +254,7 @@ namespace UnityEngine
                 return;
             }
             r.frame = Host.frameCount;
-            r.wait = r.body.Current is WaitForSeconds w ? w.seconds : r.body.Current is WaitForSecondsRealtime rw ? rw.seconds : 0;
-            r.realtime = r.body.Current is WaitForSecondsRealtime;
+            r.wait = r.body.Current is WaitForSeconds w ? w.seconds : 0;
         }
         // null, WaitForFixedUpdate: the next frame; WaitForSeconds: once that much scaled time has passed
         // (WaitForSecondsRealtime: unscaled).
@@ -266,7 +264,7 @@ namespace UnityEngine
             {
                 if (r.frame == Host.frameCount || !routines.Contains(r))
                     continue;
-                r.wait -= r.realtime ? Time.unscaledDeltaTime : Time.deltaTime;
+                r.wait -= r.body.Current is WaitForSecondsRealtime ? Time.unscaledDeltaTime : Time.deltaTime;
                 if (r.wait <= 0.0001f)
                     Step(r);
             }
@@ -282,12 +280,11 @@ namespace UnityEngine
         }
     }
 
-    public class WaitForSecondsRealtime
+    // A WaitForSeconds counted in unscaled time.
+    public class WaitForSecondsRealtime : WaitForSeconds
     {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float seconds)
+        public WaitForSecondsRealtime(float seconds) : base(seconds)
         {
-            this.seconds = seconds;
         }
     }
 
