@@ -7,8 +7,6 @@ using Jaldevo;
 /// </summary>
 public class ControllableAnimalTrigger : MonoBehaviour
 {
-    public ControllableAnimalTrigger () { }
-
     private void OnTriggerEnter(Collider other)
     {
         string tag = other.gameObject.tag;

@@ -6,8 +6,6 @@ using Jaldevo;
 /// </summary>
 public class DeadZone : MonoBehaviour
 {
-	public DeadZone () { }
-
     private void OnTriggerEnter(Collider other)
     {
         string tag = other.gameObject.tag;

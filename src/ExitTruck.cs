@@ -2,8 +2,6 @@ using UnityEngine;
 using Jaldevo;
 public class ExitTruck : MonoBehaviour
 {
-	public ExitTruck () { }
-
     public void ExitVehicle()
     {
         // Child index 6 is taken as the seat holding the player; exit happens only when exactly

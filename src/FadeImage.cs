@@ -5,8 +5,6 @@ using UnityEngine.UI;
 
 public class FadeImage : MonoBehaviour
 {
-	public FadeImage () { }
-
     private GameObject joyStick;
     
     private void Awake()

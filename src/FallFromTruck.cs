@@ -2,8 +2,6 @@ using UnityEngine;
 using Jaldevo;
 public class FallFromTruck : MonoBehaviour
 {
-	public FallFromTruck () { }
-
     /// <summary>
     /// Any collision with ground tagged "terrain" fails the level.
     /// </summary>

@@ -8,8 +8,6 @@ public class FinishPoint : MonoBehaviour
     private ForkLiftController liftController;
     private bool triggerEnabled;
 
-	public FinishPoint () { }
-
     private void Start()
     {
         cagesCount = 0;

@@ -2,8 +2,6 @@ using UnityEngine;
 using Jaldevo;
 public class FollowCamera : MonoBehaviour
 {
-	public FollowCamera () { }
-
     private Vector3 offset;
     public GameObject target;
     public float damping = 1;

@@ -2,8 +2,6 @@ using UnityEngine;
 using Jaldevo;
 public class LookAt : MonoBehaviour
 {
-	public LookAt () { }
-
     public Transform target;
 
     void Start()

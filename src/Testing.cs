@@ -1,8 +1,6 @@
 using UnityEngine;
 public class Testing : MonoBehaviour
 {
-	public Testing () { }
-
 	// Update is called once per frame
 	void Update ()
     {
