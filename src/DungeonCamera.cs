@@ -1,5 +1,4 @@
 using UnityEngine;
-using Jaldevo;
 public class DungeonCamera : MonoBehaviour
 {
     private Vector3 offset;

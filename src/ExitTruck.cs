@@ -1,5 +1,4 @@
 using UnityEngine;
-using Jaldevo;
 public class ExitTruck : MonoBehaviour
 {
     public void ExitVehicle()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Jaldevo;
 public class FollowCamera : MonoBehaviour
 {
     private Vector3 offset;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Jaldevo;
 public class LookAt : MonoBehaviour
 {
     public Transform target;
