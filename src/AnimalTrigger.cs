@@ -28,9 +28,7 @@ public class AnimalTrigger : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        string name = other.gameObject.tag;
-
-        if (name == "Animal")
+        if (other.gameObject.tag == "Animal")
         {
             StartCoroutine(UpdateBears(2f, other));
         }
@@ -75,8 +73,7 @@ public class AnimalTrigger : MonoBehaviour {
 
     void DisableBearAt(int index)
     {
-        Transform arrow = bears[index].transform.FindChild("Arrow");
-        arrow.GetChild(0).gameObject.SetActive(false);
+        bears[index].transform.FindChild("Arrow").GetChild(0).gameObject.SetActive(false);
         bears[index].GetComponent<Animator>().SetBool("canMove",false);
         bears[index].GetComponent<CharacterController>().enabled = false;
         bears[index].GetComponent<GUIFirstDirect>().enabled = false;
@@ -90,8 +87,7 @@ public class AnimalTrigger : MonoBehaviour {
 
         bears[index].GetComponent<CharacterController>().enabled = true;
         bears[index].GetComponent<GUIFirstDirect>().enabled = true;
-        Transform arrow = bears[index].transform.FindChild("Arrow");
-        arrow.GetChild(0).gameObject.SetActive(true);
+        bears[index].transform.FindChild("Arrow").GetChild(0).gameObject.SetActive(true);
 
     }
 }

@@ -9,8 +9,7 @@ public class ControllableAnimalTrigger : MonoBehaviour
 {
     private void OnTriggerEnter(Collider other)
     {
-        string tag = other.gameObject.tag;
-        switch (tag)
+        switch (other.gameObject.tag)
         {
             case "Collideable":
                 GameManager.instance.LevelFailed();

@@ -8,8 +8,7 @@ public class DeadZone : MonoBehaviour
 {
     private void OnTriggerEnter(Collider other)
     {
-        string tag = other.gameObject.tag;
-        switch (tag)
+        switch (other.gameObject.tag)
         {
             case "Player":
                 GameManager.instance.LevelFailed();

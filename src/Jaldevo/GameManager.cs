@@ -218,8 +218,7 @@ namespace Jaldevo
                     }
                     else
                     {
-                        string minutes = string.Format("{0}:{1:00}", (int)myTime / 60, (int)myTime % 60);
-                        timeText.text = minutes;
+                        timeText.text = string.Format("{0}:{1:00}", (int)myTime / 60, (int)myTime % 60);
                     }
                 }
                 else
