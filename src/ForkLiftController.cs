@@ -18,7 +18,7 @@ public class ForkLiftController : MonoBehaviour
 
     void Start()
     {
-        lifter = gameObject.transform.FindChild("Lifter").GetComponent<Transform>();
+        lifter = gameObject.transform.FindChild("Lifter");
         lifterPos = lifter.localPosition;
         upPressed = false;
         downPressed = false;
