@@ -12,7 +12,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J6_Collisions()
+    public void Collisions()
     {
         GameManager game = Play.Level("Level0");
         Text text = game.player.GetComponent<CollisionDetector>().collisionText;
@@ -30,7 +30,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J7_FailZones()
+    public void FailZones()
     {
         GameManager game = Play.Level("Level0");
         bool Fails<T>(string message, string tag) where T : Component, new()
@@ -56,7 +56,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J8_FinishPoint()
+    public void FinishPoint()
     {
         GameManager game = Play.Level("Level0");
         GameObject finish = GameObject.Find("FinishPoint");
@@ -77,7 +77,7 @@ public class DrivingTests
     }
 
     // A parking: its mesh (child 0), four triggers (children 1 to 4) and its "Arrow".
-    static CheckParking Parking()
+    static CheckParking MakeParking()
     {
         GameObject parking = Program.Make("Parking");
         CheckParking check = parking.AddComponent<CheckParking>();
@@ -101,10 +101,10 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J9_Parking()
+    public void Parking()
     {
         GameManager game = Play.Level("Level2");
-        CheckParking parking = Parking();
+        CheckParking parking = MakeParking();
         Program.Activate();
         Host.Frame(0.02f);
         Collider truck = Play.Tagged("TruckBody");
@@ -117,7 +117,7 @@ public class DrivingTests
         Assert.True(Ended(game));
 
         game = Play.Level("Level2");
-        CheckParking first = Parking(), second = Parking();
+        CheckParking first = MakeParking(), second = MakeParking();
         CageParkingArrow arrow = Program.Make("CageArrow").AddComponent<CageParkingArrow>();
         Collider firstCage = Play.Tagged("cageparkingBase"), secondCage = Play.Tagged("cageparkingBase");
         firstCage.transform.position = new Vector3(10, 0, 0);
@@ -146,7 +146,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J10_JungleGate()
+    public void JungleGate()
     {
         Host.Launch(Program.Scenes);
         GameObject gate = Program.Make("Gate");
@@ -162,7 +162,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J11_ForkLift()
+    public void ForkLift()
     {
         Host.Launch(Program.Scenes);
         GameObject forkLift = Program.Make("ForkLift");
@@ -201,7 +201,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J12_LeavingTheVehicle()
+    public void LeavingTheVehicle()
     {
         Play.Level("Level0");
         GameObject truck = Program.Make("Truck"), lifter = Program.Make("ForkLift");
@@ -250,7 +250,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J13_LoadingBears()
+    public void LoadingBears()
     {
         GameManager game = Play.Level("Level1");
         GameObject truck = Program.Make("CageTruck"), cage = Program.Make("Cage", truck);
@@ -299,7 +299,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J14_Fade()
+    public void Fade()
     {
         Play.Level("Level0");
         FadeImage fade = UIManager.instance.GetFadeImage();
@@ -318,7 +318,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J15_SkippingTheIntro()
+    public void SkippingTheIntro()
     {
         GameManager game = Play.Level("Level0");
         UIManager ui = UIManager.instance;

@@ -8,7 +8,7 @@ using Xunit;
 public class LevelTests
 {
     [Fact]
-    public void J1_MainMenu()
+    public void MainMenu()
     {
         Host.Launch(Program.Scenes);
         Time.timeScale = 0;
@@ -41,7 +41,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J2_LevelSelection()
+    public void LevelSelection()
     {
         MainMenuScript menu = Play.Menu();
         LevelSelcectionScript levels = menu.levelSelectionPanel.GetComponent<LevelSelcectionScript>();
@@ -67,7 +67,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J3_LevelStartAndCountdown()
+    public void LevelStartAndCountdown()
     {
         GameManager game = Play.Level("Level0");
         Assert.Equal(0, LevelSelcectionScript.selectedLevelNumber);
@@ -94,7 +94,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J4_PauseResumeRestartMenuNext()
+    public void PauseResumeRestartMenuNext()
     {
         GameManager game = Play.Level("Level3");
         Assert.Contains("Unity ad shown", Play.Printed(game.PasueButtonClick));
@@ -133,7 +133,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J5_LevelCompleteAndUnlock()
+    public void LevelCompleteAndUnlock()
     {
         GameManager game = Play.Level("Level0");
         PlayerPrefs.SetInt("UnlockedLevel", 1);

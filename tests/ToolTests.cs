@@ -5,7 +5,7 @@ using Xunit;
 public class ToolTests
 {
     [Fact]
-    public void J16_Cameras()
+    public void Cameras()
     {
         Host.Launch(Program.Scenes);
         GameObject target = Program.Make("Target"), dungeon = Program.Make("DungeonCamera"), follow = Program.Make("FollowCamera");
@@ -34,7 +34,7 @@ public class ToolTests
     }
 
     [Fact]
-    public void J17_SpriteScroller()
+    public void SpriteScroller()
     {
         Host.Launch(Program.Scenes);
         GameObject sprite = Program.Make("Sprite");
@@ -48,7 +48,7 @@ public class ToolTests
     }
 
     [Fact]
-    public void J18_Screenshot()
+    public void Screenshot()
     {
         Host.Launch(Program.Scenes);
         Program.Make("ScreenCap").AddComponent<ScreenCap>();
@@ -60,7 +60,7 @@ public class ToolTests
     }
 
     [Fact]
-    public void J19_Reload()
+    public void Reload()
     {
         Jaldevo.GameManager game = Play.Level("Level2");
         game.gameObject.AddComponent<Testing>();
@@ -71,7 +71,7 @@ public class ToolTests
     }
 
     [Fact]
-    public void J20_Ocean()
+    public void Ocean()
     {
         string PostRender(bool withOcean)
         {
@@ -89,7 +89,7 @@ public class ToolTests
     }
 
     [Fact]
-    public void J21_HeadBob()
+    public void HeadBob()
     {
         Host.Launch(Program.Scenes);
         MonoBehaviour head = Program.Make("Head").AddComponent<MouseAimCamera>();
@@ -108,7 +108,7 @@ public class ToolTests
     }
 
     [Fact]
-    public void J22_MinimapItems()
+    public void MinimapItems()
     {
         Host.Launch(Program.Scenes);
         GameObject view = Program.Make("MainCamera", null, "MainCamera");
@@ -139,7 +139,7 @@ public class ToolTests
     }
 
     [Fact]
-    public void J23_WanderingBot()
+    public void WanderingBot()
     {
         Host.Launch(Program.Scenes);
         GameObject bot = Program.Make("Bot");
